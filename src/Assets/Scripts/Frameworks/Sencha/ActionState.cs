@@ -1,0 +1,7 @@
+public enum ActionState
+{
+    ActionNotRunning,
+    ActionRun,
+    ActionPause,
+    ActionComplete
+};

@@ -1,0 +1,8 @@
+public enum EaseActionType
+{
+    EaseNone,
+    EaseNormal,
+    EaseCubic,
+    EaseExponential,
+    EaseElastic
+};

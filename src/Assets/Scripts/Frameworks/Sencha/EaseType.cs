@@ -1,0 +1,6 @@
+public enum EaseType
+{
+    EaseIn,
+    EaseOut,
+    EaseInOut
+};

@@ -1,0 +1,66 @@
+public enum eGAMECENTER_Id
+{
+    savetheday = 1,
+    savetheday1,
+    savetheday2,
+    starscomb,
+    starscomb1,
+    starscomb2,
+    petbank,
+    petbank1,
+    petbank2,
+    cutepet,
+    cutepet1,
+    cutepet2,
+    fastfurious,
+    fastfurious1,
+    fastfurious2,
+    mrmax,
+    mrmax1,
+    mrmax2,
+    mrbuddy,
+    mrbuddy1,
+    mrbuddy2,
+    mrcopper,
+    mrcopper1,
+    mrcopper2,
+    mssoophie,
+    mssoophie1,
+    mssoophie2,
+    mslucy,
+    mslucy1,
+    mslucy2,
+    goggler,
+    goggler1,
+    goggler2,
+    capet,
+    capet1,
+    capet2,
+    perfectfit,
+    perfectfittwo,
+    perfectfitthree,
+    toystudio,
+    toystudio1,
+    toystudio2,
+    tiein,
+    tiein1,
+    tiein2,
+}
+public enum eGAMECENTER_REQ_TYPE
+{
+    Login = 0,
+    send_Score,
+    send_Achivement,
+    show_LeaderBoard,
+    show_Achivement,
+    isLoggedIn
+}
+
+public enum eGAMECENTER_RETURN_TYPE
+{
+    name = 0,
+    score,
+    challengeCount,
+    localPlayerScore,
+    localPlayerRank
+}

@@ -1,0 +1,6 @@
+public enum eGUI_ITEM_TYPE
+{
+	Image = 0,
+	Text,
+	Button
+};

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum instructionDirection { Left =1, Right= 2}

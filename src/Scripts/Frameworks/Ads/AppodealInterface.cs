@@ -1,0 +1,5 @@
+public enum eADS_DISPLAY_INTERVAL_TYPE
+{
+	TimeDelay = 0,
+	Counter
+}
