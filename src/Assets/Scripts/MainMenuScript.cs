@@ -95,6 +95,7 @@ public class MainMenuScript : MonoBehaviour
 	void SetMenuItemsPositionAndTexture ()
 	{
 		_MenuItems.SetActive(true);	
+		FirstLaunch();
 		OnEnable();//to set coin and title of game	
 		float Y = 0.75f;
 		for(int i = 0;i < m_arrayMenuItems.Length; i++)
@@ -131,7 +132,6 @@ public class MainMenuScript : MonoBehaviour
 		_Coin.transform.localPosition = new Vector3 (pos.x - 0.75f,pos.y, -0.1f);
 		pos = m_arrayMenuItems[0].transform.localPosition;//Title position is manual
 		_Title.transform.localPosition = new Vector3 (pos.x + 0.75f,pos.y, -0.1f);
-		FirstLaunch();
 	}
 
 	void Awake()

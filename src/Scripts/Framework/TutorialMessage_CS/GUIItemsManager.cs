@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GUIItemsManager : MonoBehaviour
+{
+	public virtual void OnSelectedEvent(GUIItem item)
+	{
+	}
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Drives the player's scene as a user would, from a fresh world.
+public static class Salon
+{
+	public static void Launch()
+	{
+		ExternalInterfaceNative.Requests.Clear();
+		GameCentreNative.Requests.Clear();
+		SalonPlayer.Start(7);
+	}
+
+	// A returning player: the first launch is behind, the tutorial is over.
+	public static void LaunchAfterTutorial()
+	{
+		Launch();
+		PlayerPrefs.SetInt("TutorialActive", 0);
+		Reload();
+	}
+
+	public static void Reload()
+	{
+		ExternalInterfaceNative.Requests.Clear();
+		Application.LoadLevel(0);
+		SalonPlayer.Frames(1);
+		while (GameObject.Find("LoadingObj") != null)
+			SalonPlayer.Frames(1);
+		SalonPlayer.Wait(1f);
+	}
+
+	public static void Tap(string name, string tag = null)
+	{
+		Assert.Null(SalonPlayer.Tap(name, tag));
+	}
+
+	public static List<string> Texts()
+	{
+		return SalonPlayer.Texts();
+	}
+
+	public static void Shows(string text)
+	{
+		Assert.Contains(text, Texts());
+	}
+
+	public static void NoErrors()
+	{
+		Assert.Empty(EngineHost.Errors);
+	}
+}
