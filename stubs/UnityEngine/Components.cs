@@ -289,7 +289,7 @@ namespace UnityEngine
 	{
 	}
 
-	// Keeps what it was told: isPlaying from Play until Stop.
+	// Nothing is heard: prints what it plays and keeps isPlaying from Play until Stop.
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -300,10 +300,13 @@ namespace UnityEngine
 		public void Play()
 		{
 			isPlaying = true;
+			Console.WriteLine("sound: " + (clip == null ? "none" : clip.name));
 		}
 
 		public void Stop()
 		{
+			if (isPlaying && clip != null)
+				Console.WriteLine("sound: " + clip.name + " stops");
 			isPlaying = false;
 		}
 	}

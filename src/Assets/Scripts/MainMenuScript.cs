@@ -132,6 +132,7 @@ public class MainMenuScript : MonoBehaviour
 		_Coin.transform.localPosition = new Vector3 (pos.x - 0.75f,pos.y, -0.1f);
 		pos = m_arrayMenuItems[0].transform.localPosition;//Title position is manual
 		_Title.transform.localPosition = new Vector3 (pos.x + 0.75f,pos.y, -0.1f);
+		SoundManagerCs.Instance.SetMusicStatus(PlayerPrefs.GetInt(PF.MusicStatus));
 	}
 
 	void Awake()

@@ -40,7 +40,7 @@ public class SoundManagerCs : MonoBehaviour {
 
 	public void PlayButtonSound (int index)
 	{
-		if(PlayerPrefs.GetInt("soundStatus") == 0)
+		if(PlayerPrefs.GetInt(PF.SoundStatus) == 0)
 		{
 			return;
 		}

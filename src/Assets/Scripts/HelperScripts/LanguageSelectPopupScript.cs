@@ -310,7 +310,7 @@ public class LanguageSelectPopupScript : MonoBehaviour {
 		{
 			if(PlayerPrefs.GetInt("TutorialActive") == 0)
 			{
-				Instantiate(_SettingPopUpPrefab);
+				(Instantiate(_SettingPopUpPrefab) as GameObject).GetComponent<SettingPopUpScript>().CallPopUp(new SettingPopUpScript.PopUpCallBack(OnCallBack));
 			}
 			else if(_MainMenuScreen)
 			{
