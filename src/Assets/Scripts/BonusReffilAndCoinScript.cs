@@ -62,7 +62,7 @@ public class BonusReffilAndCoinScript : MonoBehaviour {
 	{
 		string str=PlayerPrefs.GetString(pfStr);
 		string[] strArr= str.Split(','); 
-		for(int i=0;i<RewardArray[index]+3;i++) //3 is for reserving 3 items from unlock level upt to unlock level + 3 items
+		for(int i=0;i<RewardArray[index]+3 && i<strArr.Length;i++) //3 is for reserving 3 items from unlock level upt to unlock level + 3 items
 		{
 			strArr[i] = (int.Parse(strArr[i])+2).ToString();
 			if(int.Parse(strArr[i])>10)
@@ -219,7 +219,7 @@ public class BonusReffilAndCoinScript : MonoBehaviour {
 		{
 			if(levelUpObj)
 			{
-				PlayerPrefs.SetInt ("coin",PlayerPrefs.GetInt("coin")+currentEarning);
+				PlayerPrefs.SetInt (PF.Coin,PlayerPrefs.GetInt(PF.Coin)+currentEarning);
 				if(GameObject.Find("GamePlayScreen"))
 					GameObject.Find("GamePlayScreen").GetComponent<GamePlayManagerScript>().SetCoin();
 			}

@@ -48,11 +48,11 @@ public class ReffilPopUpScript : MonoBehaviour
 		int cast = (x * 100) + 100;
 		int castAll = 0;
 
-		for (int i = 0; i < unlockedItems / 2; i++)
+		for (int i = 0; i < unlockedItems / 3; i++)
 		{
 			for (int k = 0; k < 3; k++)
 			{
-				if (st[(i * 2) + k] != "10")
+				if (st[(i * 3) + k] != "10")
 				{
 					castAll += 100 + (i * 100);
 				}
@@ -208,7 +208,7 @@ public class ReffilPopUpScript : MonoBehaviour
 		}
 		else if (btnName == "ReffilAllBtn")
 		{
-			for (int j = 0; j < m_iUnlockedItems / 2; j++)
+			for (int j = 0; j < m_iUnlockedItems / 3; j++)
 			{
 				for (int k = 0; k < 3; k++)
 				{
