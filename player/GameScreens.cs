@@ -102,7 +102,8 @@ public static partial class MainScene
 		GameObject info = Prefab("OrderInfo", 0f, 0f, -2.1f);
 		OrderInfoScript infoScript = info.AddComponent<OrderInfoScript>();
 		infoScript._Coin = Text("CoinText", info, 3.65f, -1.8f, -0.1f).gameObject;
-		infoScript._PlayBtn = Button("PlayBtn", info, 3.65f, -3f, -0.1f, 2f, 0.8f);
+		// On layer 8, as the popups' buttons: the main menu's raycast, which also knows a PlayBtn, passes it by.
+		infoScript._PlayBtn = Button("PlayBtn", info, 3.65f, -3f, -0.1f, 2f, 0.8f, "Untagged", 8);
 		GameObject timer = Prefab("Timer");
 		TimerScript timerScript = timer.AddComponent<TimerScript>();
 		timerScript.Message = Text("Message", timer, 0f, 1.2f, -0.05f);

@@ -10,6 +10,7 @@ public static class Program
 	{
 		if (Array.IndexOf(args, "--log") >= 0)
 			Debug.log = Console.WriteLine;
+		SalonPlayer.RealTime = true;
 		SalonPlayer.Start(Environment.TickCount);
 		Console.Write(SalonPlayer.Screen());
 		string line;

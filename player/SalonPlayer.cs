@@ -20,10 +20,17 @@ public static class SalonPlayer
 		Wait(1f);
 	}
 
+	// The game also reads the clock (order timers): the player paces its frames to it.
+	public static bool RealTime;
+
 	public static void Frames(int count)
 	{
 		for (int i = 0; i < count; i++)
+		{
 			EngineHost.Step(FrameTime);
+			if (RealTime)
+				System.Threading.Thread.Sleep((int)(FrameTime * 1000));
+		}
 	}
 
 	public static void Wait(float seconds)

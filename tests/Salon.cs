@@ -51,4 +51,25 @@ public static class Salon
 	{
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// The order screen of a returning player, from the main menu's PlayBtn.
+	public static void OpenOrders()
+	{
+		LaunchAfterTutorial();
+		Tap("PlayBtn");
+	}
+
+	// The gameplay screen with the first order.
+	public static void Play()
+	{
+		OpenOrders();
+		Tap("PlayBtn");
+		Tap("PopUpBtn");
+	}
+
+	// The ordered items: character, hair, apparel, ...
+	public static string[] Order(int id)
+	{
+		return PlayerPrefs.GetString(PF.DataOfOrder + id).Split(',');
+	}
 }
