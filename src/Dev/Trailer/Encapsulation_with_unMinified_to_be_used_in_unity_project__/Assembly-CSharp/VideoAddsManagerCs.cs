@@ -119,6 +119,18 @@ public class VideoAddsManagerCs : GUIItemsManager
 		_WatchMan = GameObject.Find("WatchMan");
 		g_Popup_IsTouchEnabledFlag = true;
 		ChangeText();
+		if (PlayerPrefs.GetInt("StopVideoAds") == 1)
+		{
+			ShowAfterAllFourVideos();
+			_WatchMan.GetComponent<VideoCallTimeManagerScr>().ResumeTimer();
+		}
+	}
+
+	private void ShowAfterAllFourVideos()
+	{
+		_BeforeVideoScreen.SetActive(false);
+		_AfterAllFourVideos.SetActive(true);
+		ChangeText();
 	}
 
 	private void RandomRewards()
@@ -193,6 +205,11 @@ public class VideoAddsManagerCs : GUIItemsManager
 			RewardsActualPositons();
 			GetRewardAfterVideo();
 			RandomRewards();
+			if (PlayerPrefs.GetInt("TrailerCount") % 4 == 0)
+			{
+				ShowAfterAllFourVideos();
+				_WatchMan.GetComponent<VideoCallTimeManagerScr>().StartCountDown();
+			}
 		}
 		else if (item.name == "AskFriendsButton")
 		{
@@ -261,8 +278,8 @@ public class VideoAddsManagerCs : GUIItemsManager
 		else if (eRequestType == eEXTERNAL_REQ_TYPE.AskFriends)
 		{
 			_AskFriendsScreen.SetActive(true);
-			ChangeText();
 			_BeforeVideoScreen.SetActive(false);
+			ChangeText();
 			print("lnside friend request false");
 		}
 	}
