@@ -94,13 +94,11 @@ public class GamePlayTests
 	[Fact]
 	public void RefillWithTwelveUnlockedItemsChargesOnlyForWhatIsNotFull()
 	{
-		Salon.LaunchAfterTutorial();
-		PlayerPrefs.SetInt(PF.Level, 40);
+		Salon.Play(40);
 		PlayerPrefs.SetInt(PF.Coin, 5000);
 		PlayerPrefs.SetString(PF.HairRefill, "0,10,10,10,10,10,10,10,10,10,10,0");
-		Salon.Tap("PlayBtn");
-		Salon.Tap("PlayBtn");
-		Salon.Tap("PopUpBtn");
+		Salon.Tap("ApparelBtn");
+		Salon.Tap("HairBtn");
 		Salon.Tap("ItemBtn", "1");
 		Salon.Shows("Cast: 100");
 		Salon.Shows("CastAll: 500");
@@ -140,12 +138,7 @@ public class GamePlayTests
 	[Fact]
 	public void EnoughStarsRaiseTheLevelWithItsUnlocksAndBonusCoins()
 	{
-		Salon.LaunchAfterTutorial();
-		PlayerPrefs.SetInt(PF.Level, 6);
-		PlayerPrefs.SetInt(PF.Star, 295);
-		Salon.Tap("PlayBtn");
-		Salon.Tap("PlayBtn");
-		Salon.Tap("PopUpBtn");
+		Salon.Play(6, 295);
 		DressAsOrdered();
 		Salon.Tap("DoneBtn");
 		SalonPlayer.Wait(1f);
@@ -166,12 +159,7 @@ public class GamePlayTests
 	[InlineData(40, "HairRefill", "6,7,7,7,7,7,7,7,7,7,7,7")]
 	public void ALevelUpGivesItsBonusUses(int newLevel, string category, string uses)
 	{
-		Salon.LaunchAfterTutorial();
-		PlayerPrefs.SetInt(PF.Level, newLevel - 1);
-		PlayerPrefs.SetInt(PF.Star, (newLevel - 1) * 50);
-		Salon.Tap("PlayBtn");
-		Salon.Tap("PlayBtn");
-		Salon.Tap("PopUpBtn");
+		Salon.Play(newLevel - 1, (newLevel - 1) * 50);
 		Salon.Tap("ItemBtn", "1");
 		Salon.Tap("DoneBtn");
 		SalonPlayer.Wait(1f);

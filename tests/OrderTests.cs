@@ -45,10 +45,7 @@ public class OrderTests
 	[Fact]
 	public void AnOrderHoldsOneItemForEachUnlockedCategory()
 	{
-		Salon.LaunchAfterTutorial();
-		PlayerPrefs.SetInt(PF.Level, 6);
-		PlayerPrefs.SetInt(PF.IsLevelCompleted, 1);
-		Salon.Tap("PlayBtn");
+		Salon.OpenOrders(6);
 		string[] order = Salon.Order(1);
 		Assert.Equal(6, order.Length);
 		Assert.InRange(int.Parse(order[0]), 1, 3);

@@ -52,17 +52,19 @@ public static class Salon
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// The order screen of a returning player, from the main menu's PlayBtn.
-	public static void OpenOrders()
+	// The order screen of a returning player at that level, from the main menu's PlayBtn.
+	public static void OpenOrders(int level = 1, int stars = 0)
 	{
 		LaunchAfterTutorial();
+		PlayerPrefs.SetInt(PF.Level, level);
+		PlayerPrefs.SetInt(PF.Star, stars);
 		Tap("PlayBtn");
 	}
 
-	// The gameplay screen with the first order.
-	public static void Play()
+	// The gameplay screen with the first order, the item scroller open.
+	public static void Play(int level = 1, int stars = 0)
 	{
-		OpenOrders();
+		OpenOrders(level, stars);
 		Tap("PlayBtn");
 		Tap("PopUpBtn");
 	}
