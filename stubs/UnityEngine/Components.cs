@@ -32,7 +32,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
 
 		public Material()
 		{
@@ -42,7 +41,6 @@ namespace UnityEngine
 		{
 			name = source.name;
 			mainTexture = source.mainTexture;
-			color = source.color;
 		}
 	}
 
@@ -98,7 +96,7 @@ namespace UnityEngine
 		public int fontSize;
 		public TextAnchor anchor;
 		public TextAlignment alignment;
-		public Color color = Color.white;
+		public Color color;
 		public FontStyle fontStyle;
 		public bool richText = true;
 		public float offsetZ;
@@ -187,7 +185,6 @@ namespace UnityEngine
 				{
 					nearest = t;
 					hitInfo.collider = box;
-					hitInfo.distance = t;
 					hitInfo.point = ray.GetPoint(t);
 				}
 			}

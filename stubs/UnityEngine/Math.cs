@@ -23,7 +23,6 @@ namespace UnityEngine
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
@@ -66,12 +65,6 @@ namespace UnityEngine
 			eulerAngles = euler;
 		}
 
-		public static Quaternion identity { get { return new Quaternion(Vector3.zero); } }
-
-		public static Quaternion Euler(float x, float y, float z)
-		{
-			return new Quaternion(new Vector3(x, y, z));
-		}
 	}
 
 	public struct Color
@@ -93,7 +86,6 @@ namespace UnityEngine
 		{
 		}
 
-		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
 
 		public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
@@ -144,7 +136,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -152,14 +143,9 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Infinity = float.PositiveInfinity;
-		public const float PI = (float)Math.PI;
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
-		public static float Sin(float f) { return (float)Math.Sin(f); }
-		public static float Clamp01(float f) { return Math.Max(0f, Math.Min(1f, f)); }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 
 	public static class Random
@@ -174,11 +160,6 @@ namespace UnityEngine
 		public static int Range(int min, int max)
 		{
 			return max <= min ? min : s_Random.Next(min, max);
-		}
-
-		public static float Range(float min, float max)
-		{
-			return min + (float)s_Random.NextDouble() * (max - min);
 		}
 	}
 }

@@ -233,11 +233,6 @@ namespace UnityEngine
 		{
 			return m_GameObject.GetComponent<T>();
 		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			return m_GameObject.GetComponentsInChildren<T>(includeInactive);
-		}
 	}
 
 	public class Behaviour : Component
@@ -278,11 +273,6 @@ namespace UnityEngine
 			MethodInfo method = World.FindMethod(GetType(), methodName);
 			object[] args = method.GetParameters().Length == 0 ? null : new object[] { value };
 			return StartCoroutine((IEnumerator)method.Invoke(this, args));
-		}
-
-		public void StopAllCoroutines()
-		{
-			World.StopCoroutines(this);
 		}
 
 		public static void print(object message)

@@ -61,8 +61,6 @@ namespace UnityEngine
 	{
 		public static int targetFrameRate;
 
-		public static int loadedLevel { get { return World.LoadedLevel; } }
-
 		// As in Unity, the level is loaded at the end of the frame.
 		public static void LoadLevel(int index)
 		{

@@ -1,11 +1,10 @@
 // Stand-in for Unity 4's Transform. Rotation is kept out of the position arithmetic:
 // world position = parent position + parent scale * local position.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_Parent;
 		internal readonly List<Transform> m_Children = new List<Transform>();
@@ -45,13 +44,7 @@ namespace UnityEngine
 			set { localEulerAngles = value.eulerAngles; }
 		}
 
-		public Quaternion rotation
-		{
-			get { return new Quaternion(eulerAngles); }
-			set { eulerAngles = value.eulerAngles; }
-		}
-
-		public void SetParent(Transform newParent)
+		void SetParent(Transform newParent)
 		{
 			if (ReferenceEquals(newParent, m_Parent))
 				return;
@@ -107,11 +100,6 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			return m_Children[index];
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return new List<Transform>(m_Children).GetEnumerator();
 		}
 
 		static Vector3 Divide(Vector3 a, Vector3 b)

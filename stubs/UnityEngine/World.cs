@@ -19,7 +19,6 @@ namespace UnityEngine
 		internal static bool Loading;
 		internal static int Frame;
 		internal static int PendingLevel = -1;
-		internal static int LoadedLevel;
 
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
@@ -140,7 +139,6 @@ namespace UnityEngine
 				if (go.transform.m_Parent is null && !go.m_DontDestroyOnLoad)
 					DestroyNow(go);
 			}
-			LoadedLevel = index;
 			Loading = true;
 			try
 			{

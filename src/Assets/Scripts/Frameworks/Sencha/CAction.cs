@@ -5,9 +5,9 @@ public class CAction : MonoBehaviour
 	protected GameObject m_Target;
 	protected float m_fDuration;
 	protected float m_fElapsed;
-	public ActionState m_eState = ActionState.ActionNotRunning;
+	protected ActionState m_eState = ActionState.ActionNotRunning;
 
-	public virtual void runAction()
+	public void runAction()
 	{
 		m_fElapsed = 0f;
 		m_eState = ActionState.ActionRun;
