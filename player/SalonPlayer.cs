@@ -92,7 +92,7 @@ public static class SalonPlayer
 			{
 				for (int j = -ring; j <= ring; j++)
 				{
-					if (System.Math.Max(System.Math.Abs(i), System.Math.Abs(j)) != ring)
+					if (Math.Max(Math.Abs(i), Math.Abs(j)) != ring)
 						continue;
 					Vector3 world = go.transform.position + new Vector3(size.x * i / 9f, size.y * j / 9f, 0f);
 					Vector3 point = camera.WorldToScreenPoint(world);

@@ -15,7 +15,7 @@ public static partial class MainScene
 		return go;
 	}
 
-	// A textured quad; with a tag or a layer it gets a collider to be tapped.
+	// A textured quad; with a tag it gets a collider to be tapped.
 	static GameObject Quad(string name, GameObject parent, float x, float y, float z, float sx, float sy, string tag = null, int layer = 0)
 	{
 		GameObject go = Make(name, parent, x, y, z, sx, sy);

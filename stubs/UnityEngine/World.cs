@@ -116,19 +116,7 @@ namespace UnityEngine
 			foreach (GameObject go in new List<GameObject>(Objects))
 			{
 				if (go.transform.m_Parent is null && go.activeInHierarchy)
-				{
-					Walk(go, o =>
-					{
-						if (!o.m_Active)
-							return false;
-						foreach (Component c in new List<Component>(o.m_Components))
-						{
-							if (c is Behaviour b)
-								Activate(b);
-						}
-						return true;
-					});
-				}
+					ActivationChanged(go, false);
 			}
 		}
 
