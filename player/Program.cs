@@ -6,12 +6,15 @@ using UnityEngine;
 // tap NAME [TAG] | drag NAME [TAG] DY | type TEXT | key Escape | wait SECONDS | prefs | quit
 public static class Program
 {
+	// The salon is kept here between runs, as Unity keeps PlayerPrefs on the device.
+	const string PrefsFile = "FashionSalon.prefs";
+
 	public static void Main(string[] args)
 	{
 		if (Array.IndexOf(args, "--log") >= 0)
 			Debug.log = Console.WriteLine;
 		SalonPlayer.RealTime = true;
-		SalonPlayer.Start(Environment.TickCount);
+		SalonPlayer.Start(Environment.TickCount, PrefsFile);
 		Console.Write(SalonPlayer.Screen());
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -27,7 +30,7 @@ public static class Program
 			if (words[0] != "prefs")
 				Console.Write(SalonPlayer.Screen());
 		}
-		SalonPlayer.Quit();
+		SalonPlayer.Quit(PrefsFile);
 	}
 
 	static string Run(string[] words, string line)

@@ -10,9 +10,12 @@ public static class SalonPlayer
 {
 	public const float FrameTime = 1f / 60f;
 
-	public static void Start(int seed)
+	// prefsFile: where the PlayerPrefs are kept between runs; null keeps them in memory only.
+	public static void Start(int seed, string prefsFile = null)
 	{
 		EngineHost.Reset(seed);
+		if (prefsFile != null)
+			EngineHost.ReadPrefs(prefsFile);
 		EngineHost.RegisterScene(0, MainScene.Build);
 		EngineHost.LoadScene(0);
 		while (GameObject.Find("LoadingObj") != null)
@@ -212,8 +215,10 @@ public static class SalonPlayer
 		return prefs.ToString();
 	}
 
-	public static void Quit()
+	public static void Quit(string prefsFile = null)
 	{
 		EngineHost.Quit();
+		if (prefsFile != null)
+			EngineHost.WritePrefs(prefsFile);
 	}
 }

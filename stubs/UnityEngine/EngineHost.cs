@@ -1,6 +1,6 @@
 // Not a Unity class: the host's side of the engine stand-in, for the player and the tests.
 // Registers and loads scenes, steps frames, sets the mouse and keys, types into the open
-// on-screen keyboard and resets the whole world.
+// on-screen keyboard, resets the whole world, and reads and writes the PlayerPrefs to a file.
 using System;
 using System.Collections.Generic;
 
@@ -48,6 +48,16 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			World.SendToAll("OnApplicationQuit");
+		}
+
+		public static void ReadPrefs(string path)
+		{
+			PlayerPrefs.Read(path);
+		}
+
+		public static void WritePrefs(string path)
+		{
+			PlayerPrefs.Write(path);
 		}
 
 		public static void Reset(int seed)

@@ -1,7 +1,8 @@
 // Stand-in for Unity 4's static services: Input, Time, Screen, Application, PlayerPrefs (kept in
-// memory), Resources (files under Resources/ beside the build output), Debug, TouchScreenKeyboard.
+// memory; the host can read them from a file and write them back), Resources (files under Resources/ beside the build output), Debug, TouchScreenKeyboard.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -92,6 +93,30 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { s_Values[key] = value ?? ""; }
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
 		public static void DeleteAll() { s_Values.Clear(); }
+
+		// One pref a line: its type, its key and its value, the last two escaped as in a URI.
+		internal static void Read(string path)
+		{
+			if (!File.Exists(path))
+				return;
+			foreach (string line in File.ReadAllLines(path))
+			{
+				string[] parts = line.Split('\t');
+				string value = Uri.UnescapeDataString(parts[2]);
+				s_Values[Uri.UnescapeDataString(parts[1])] = parts[0] == "int" ? int.Parse(value, CultureInfo.InvariantCulture)
+					: parts[0] == "float" ? float.Parse(value, CultureInfo.InvariantCulture) : (object)value;
+			}
+		}
+
+		internal static void Write(string path)
+		{
+			StringBuilder file = new StringBuilder();
+			foreach (KeyValuePair<string, object> pref in s_Values)
+				file.Append(pref.Value is int ? "int" : pref.Value is float ? "float" : "string").Append('\t')
+					.Append(Uri.EscapeDataString(pref.Key)).Append('\t')
+					.Append(Uri.EscapeDataString(Convert.ToString(pref.Value, CultureInfo.InvariantCulture))).Append('\n');
+			File.WriteAllText(path, file.ToString());
+		}
 	}
 
 	public static class Resources
