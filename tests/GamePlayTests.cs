@@ -88,6 +88,7 @@ public class GamePlayTests
 		Assert.Equal("10,10,10,5,5,5,5,5,5,5,5,5", PlayerPrefs.GetString(PF.HairRefill));
 		Assert.Equal(700, PlayerPrefs.GetInt(PF.Coin));
 		Assert.Equal("10", Item(1).transform.Find("Text").GetComponent<TextMesh>().text);
+		Assert.Equal("Unlocks at Level", Item(4).transform.Find("Text").GetComponent<TextMesh>().text);
 		Salon.NoErrors();
 	}
 

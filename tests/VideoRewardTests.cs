@@ -9,10 +9,11 @@ public class VideoRewardTests
 		return GameObject.Find(name);
 	}
 
+	static readonly string[] Refills = { PF.HairRefill, PF.ApparelRefill, PF.EyeShadowRefill, PF.LipRefill, PF.AccessoryRefill };
+
 	static int AllUses()
 	{
-		string[] refills = { PF.HairRefill, PF.ApparelRefill, PF.EyeShadowRefill, PF.LipRefill, PF.AccessoryRefill };
-		return refills.Sum(key => PlayerPrefs.GetString(key).Split(',').Where(use => use != "").Sum(int.Parse));
+		return Refills.Sum(key => PlayerPrefs.GetString(key).Split(',').Sum(int.Parse));
 	}
 
 	static void WatchAndClaim()
@@ -45,6 +46,7 @@ public class VideoRewardTests
 		SalonPlayer.Key(KeyCode.Escape);
 		Salon.Tap("ClaimReward");
 		Assert.Equal(uses + 1, AllUses());
+		Assert.All(Refills, key => Assert.Equal(12, PlayerPrefs.GetString(key).Split(',').Length));
 		Salon.NoErrors();
 	}
 

@@ -870,7 +870,7 @@ public class ItemManagerScript : MonoBehaviour {
 	public void ResetAfterRefill()
 	{
 		m_arrayRemainUse = PlayerPrefs.GetString (m_sPFRefill).Split(',');
-		for (int i=0; i <12; i++) 
+		for (int i=0; i < UnlockedItemAtLevel (m_sPFRefill.Replace ("Refill", string.Empty)); i++) 
 		{
 			m_arrayDecoratingItem[i].GetComponent<DecoratingItemScript> ().Text.GetComponent<TextMesh> ().text = m_arrayRemainUse[i];
 		}

@@ -236,7 +236,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 			string newData = null;
 			for (int i = 0; i < counts.Length; i++)
 			{
-				newData = newData + counts[i] + ",";
+				newData = newData + (i == 0 ? string.Empty : ",") + counts[i];
 			}
 			PlayerPrefs.SetString(refillKey, newData);
 		}
