@@ -1,5 +1,6 @@
 // Stand-in for Unity 4's static services: Input, Time, Screen, Application, PlayerPrefs (kept in
-// memory; the host can read them from a file and write them back), Resources (files under Resources/ beside the build output), Debug, TouchScreenKeyboard.
+// memory; the host can read them from a file and write them back), Resources (files under
+// Resources/ beside the build output), Debug, TouchScreenKeyboard.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
