@@ -74,7 +74,7 @@ public class GamePlayTests
 		Salon.Tap("ApparelBtn");
 		Salon.Tap("HairBtn");
 		Salon.Tap("ItemBtn", "3");
-		Salon.Shows("Cast: 200");
+		Salon.Shows("Cast: 100");
 		Salon.Shows("CastAll: 300");
 		Salon.Tap("ReffilBtn");
 		Assert.NotNull(Find("CoinPurchasePopUp(Clone)"));

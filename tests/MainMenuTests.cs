@@ -27,6 +27,14 @@ public class MainMenuTests
 		Assert.Equal(8.85f, Find("LanguageBtns").transform.localPosition.y, 3);
 		Drag(5, -3f);
 		Assert.Equal(0f, Find("LanguageBtns").transform.localPosition.y, 3);
+		// A press dragged off its button picks nothing, and neither does a later press in a gap.
+		Vector3 point = SalonPlayer.ScreenPoint(SalonPlayer.Find("Btn", "3")).Value;
+		Assert.Null(SalonPlayer.Drag("Btn", "3", 1.3f));
+		EngineHost.SetMouse(point, true);
+		SalonPlayer.Frames(2);
+		EngineHost.SetMouse(point, false);
+		SalonPlayer.Wait(1f);
+		Assert.Equal("English", PlayerPrefs.GetString(PF.Language));
 		Salon.Tap("Btn", "3");
 		Salon.Reload();
 		Assert.Equal("German", PlayerPrefs.GetString(PF.Language));

@@ -29,9 +29,11 @@ public class VideoRewardTests
 		Salon.LaunchAfterTutorial();
 		Salon.Tap("VideoAds");
 		Salon.Shows("TitleHead: NIGHT AT THE MOVIES");
-		int coins = PlayerPrefs.GetInt(PF.Coin);
+		SalonPlayer.Key(KeyCode.Escape);
+		Assert.Null(Find("ClaimRewardScreen"));
+		int coins = int.Parse(Salon.Texts().Find(t => t.StartsWith("RewardCount: ")).Substring(13));
 		Assert.InRange(coins, 10, 49);
-		Salon.Shows("RewardCount: " + coins + " ");
+		Assert.Equal(0, PlayerPrefs.GetInt(PF.Coin));
 		Salon.Tap("WatchVideoBtn");
 		Assert.Contains("Show_FullScreen_Ads", ExternalInterfaceNative.Requests);
 		Assert.Null(Find("ClaimRewardScreen"));

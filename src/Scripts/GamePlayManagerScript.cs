@@ -561,6 +561,7 @@ public class HairScript : MonoBehaviour
 
 
 			renderer.material.mainTexture = (Texture2D) Resources.Load("Hair/"+textureId);
+			renderer.enabled=true;
 			tag=textureId.ToString();
 		}
 		SetPosition ();

@@ -45,9 +45,9 @@ public class iTween : MonoBehaviour
 		Launch(target, "scale", args, from, to);
 	}
 
-	public static void Stop()
+	public static void Stop(GameObject target)
 	{
-		foreach (iTween tween in Object.FindObjectsOfType<iTween>())
+		foreach (iTween tween in target.GetComponents<iTween>())
 			Destroy(tween);
 	}
 

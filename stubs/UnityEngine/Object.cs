@@ -69,14 +69,6 @@ namespace UnityEngine
 		{
 			return World.Instantiate(original);
 		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			List<T> found = new List<T>();
-			foreach (GameObject go in World.Objects)
-				found.AddRange(go.GetComponents<T>());
-			return found.ToArray();
-		}
 	}
 
 	public sealed class GameObject : Object

@@ -120,7 +120,7 @@ public class CoinPurchasePopUpScript : MonoBehaviour {
 		float delay = 0.2f;		
 		
 		
-		if(btnName == "OrderTransparentBg"){ delay = 0f;}
+		if(btnName == "TransparentBg"){ delay = 0f;}
 		yield return new WaitForSeconds(delay); 
 		
 		if(btnName == "CoinBase1")

@@ -39,6 +39,7 @@ public class LipScript : MonoBehaviour
 			transform.localScale = new Vector3((float)tex.width / scaleFacter, (float)tex.height / scaleFacter, 1);
 
 			renderer.material.mainTexture = Resources.Load("Lip/" + textureId) as Texture2D;
+			renderer.enabled = true;
 			tag = textureId.ToString();
 		}
 

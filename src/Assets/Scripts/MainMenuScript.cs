@@ -424,6 +424,6 @@ public class MainMenuScript : MonoBehaviour
 		if (PlayerPrefs.GetInt ("StopVideoAds") == 0)
 			iTween.ScaleBy (videoadsbtn, iTween.Hash ("x", 1.1, "y", 1.1, "loopType", iTween.LoopType.pingPong, "time", .2f));
 		else
-			iTween.Stop();
+			iTween.Stop(videoadsbtn);
 	}
 }

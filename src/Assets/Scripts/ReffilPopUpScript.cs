@@ -39,7 +39,7 @@ public class ReffilPopUpScript : MonoBehaviour
 		m_iTextureId = textureId;
 		m_iUnlockedItems = unlockedItems;
 
-		int x = (textureId - 1) / 2;
+		int x = (textureId - 1) / 3;
 		m_sPFRefill = categoryName + "Refill";
 
 		string refill = PlayerPrefs.GetString(m_sPFRefill);

@@ -21,13 +21,14 @@ public class SettingPopUpScript : MonoBehaviour
 	bool m_bBtnAnimEnable = false;	
 	public PopUpCallBack OnCallBack = null;
 	private TouchScreenKeyboard keyboard;
-	string inputName = PlayerPrefs.GetString(PF.GameTitle);
+	string inputName;
 	bool m_bKeyBoard = false;
 	bool m_bDoneActive = false;
 	
 	public void CallPopUp(PopUpCallBack Callback = null)
 	{
 		OnCallBack = Callback;
+		inputName = PlayerPrefs.GetString(PF.GameTitle);
 		SetLanguageText ();
 		if(PlayerPrefs.GetInt(PF.MusicStatus) == 0)
 		{
@@ -127,6 +128,7 @@ public class SettingPopUpScript : MonoBehaviour
 					m_bBtnAnimEnable = false;
 					StartCoroutine(OnButtonClick(_HittedObj.name));
 				}
+				_HittedObj = null;
 			}					
 		}		
 	}

@@ -151,7 +151,7 @@ public class InfoCreditPopUpScript : MonoBehaviour {
 	IEnumerator OnButtonClick(string btnName)
 	{		
 		float delay = 0.2f;
-		if(btnName == "OrderTransparentBg")
+		if(btnName == "TransparentBg")
 			delay = 0f;		
 		
 		yield return new WaitForSeconds(delay);	

@@ -201,6 +201,7 @@ public class LanguageSelectPopupScript : MonoBehaviour {
 					Application.LoadLevel(0);
 					
 				}
+				_LanguageBtn = null;
 			}
 		}
 	}
@@ -310,7 +311,7 @@ public class LanguageSelectPopupScript : MonoBehaviour {
 		{
 			if(PlayerPrefs.GetInt("TutorialActive") == 0)
 			{
-				(Instantiate(_SettingPopUpPrefab) as GameObject).GetComponent<SettingPopUpScript>().CallPopUp(new SettingPopUpScript.PopUpCallBack(OnCallBack));
+				(Instantiate(_SettingPopUpPrefab) as GameObject).GetComponent<SettingPopUpScript>().CallPopUp(OnCallBack == null ? null : new SettingPopUpScript.PopUpCallBack(OnCallBack));
 			}
 			else if(_MainMenuScreen)
 			{

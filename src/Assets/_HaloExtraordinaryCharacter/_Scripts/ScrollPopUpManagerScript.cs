@@ -120,6 +120,7 @@ public class ScrollPopUpManagerScript : MonoBehaviour
 			{
 				this.ChangeTexture(int.Parse(_HittedObj.tag));
 			}
+			_HittedObj = null;
 		}
 	}
 	

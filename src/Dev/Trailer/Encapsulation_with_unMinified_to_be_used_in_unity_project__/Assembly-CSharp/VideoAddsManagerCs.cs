@@ -70,7 +70,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 
 	private GameObject _WatchMan;
 
-	private bool m_bStopUpdate;
+	private bool m_bStopUpdate = true;
 
 	private string menuitemstring;
 
@@ -86,9 +86,10 @@ public class VideoAddsManagerCs : GUIItemsManager
 
 	private float m_scaleFact = 1f;
 
+	private int m_iRewardCoins;
+
 	private void Start()
 	{
-		PlayerPrefs.SetInt("TrailerCount", 0);
 		if (PlayerPrefs.GetInt("OnFirstLaunch") == 0)
 		{
 			PlayerPrefs.SetInt("OnFirstLaunch", 1);
@@ -150,7 +151,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 			_ClaimReward.GetComponent<GUITexture>().texture = Resources.Load<Texture2D>("coin");
 			print("texture is " + Resources.Load<Texture2D>("coin"));
 			g_count.GetComponent<GUIText>().text = string.Empty + coins + " ";
-			PlayerPrefs.SetInt(PF.Coin, PlayerPrefs.GetInt(PF.Coin) + coins);
+			m_iRewardCoins = coins;
 			m_sgiftType = "Coin";
 		}
 	}
@@ -242,6 +243,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 		}
 		else
 		{
+			PlayerPrefs.SetInt(PF.Coin, PlayerPrefs.GetInt(PF.Coin) + m_iRewardCoins);
 			GameObject mainMenu = GameObject.Find("MainMenuScreen");
 			mainMenu.GetComponent<MainMenuScript>().SetCoin();
 		}
@@ -380,7 +382,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 	public void RestartTheTrailerFromBeg()
 	{
 		_AfterAllFourVideos.SetActive(false);
-		m_bStopUpdate = false;
+		m_bStopUpdate = true;
 		ResetPopUpScreen();
 		_BeforeVideoScreen.SetActive(true);
 		ChangeText();

@@ -102,7 +102,7 @@ public class VideoCallTimeManagerScr : MonoBehaviour
 			m_minute = 29;
 			m_second = 59;
 			m_hour = 0;
-			PlayerPrefs.SetInt("VideoCountInADay", 0);
+			PlayerPrefs.SetInt("VideoCountInADay", 1);
 			PlayerPrefs.SetString("DAYONE", DateTime.Now.ToString());
 		}
 		else
