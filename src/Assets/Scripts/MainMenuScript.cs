@@ -59,7 +59,7 @@ public class MainMenuScript : MonoBehaviour
 
 	void Start () 
 	{
-		String iLanguageString = PlayerPrefs.GetString ("Language");
+		String iLanguageString = PlayerPrefs.GetString (PF.Language);
 		if (iLanguageString  != string.Empty) 
 		{
 				mLanguage = iLanguageString ;
@@ -164,7 +164,7 @@ public class MainMenuScript : MonoBehaviour
 	void SetLanguageText ()
 	{
 		m_arrayMenuItems [6].transform.GetChild (0).GetComponent<TextMesh> ().text = GameString.Instance.GetString ("MainMenu.Play");
-		if(PlayerPrefs.GetString ("GameTitle") == "Fashion Salon")
+		if(PlayerPrefs.GetString (PF.GameTitle) == "Fashion Salon")
 		{
 		_GameTitle.GetComponent<TextMesh>().text = GameString.Instance.GetString ("MainMenu.Name");
 		}

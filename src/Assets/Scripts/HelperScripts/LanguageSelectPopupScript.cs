@@ -110,7 +110,7 @@ public class LanguageSelectPopupScript : MonoBehaviour {
 				obj.transform.localPosition = new Vector3(-3.5f + i * 7f, 3.5f - (j * 2f),-0.5f);	
 				obj.transform.FindChild("Name").gameObject.GetComponent<TextMesh>().text = LanguageName[btnIndex];
 				
-				if(PlayerPrefs.GetString("Language") == FileName[btnIndex])
+				if(PlayerPrefs.GetString(PF.Language) == FileName[btnIndex])
 					languageIndex = btnIndex;
 							
 				obj.name = "Btn";
@@ -192,11 +192,11 @@ public class LanguageSelectPopupScript : MonoBehaviour {
 				{
 					SoundManagerCs.Instance.PlayButtonSound(1);
 					
-					PlayerPrefs.SetInt("LanguageIndex", int.Parse(_LanguageBtn.tag));
+					PlayerPrefs.SetInt(PF.LanguageIndex, int.Parse(_LanguageBtn.tag));
 					
 					int index = int.Parse(_LanguageBtn.tag)-1;
 					
-					PlayerPrefs.SetString("Language", FileName[index]);
+					PlayerPrefs.SetString(PF.Language, FileName[index]);
 					
 					Application.LoadLevel(0);
 					

@@ -244,7 +244,7 @@ public class OrderManagerScript : MonoBehaviour
 		}
 		else if (btnName == "SpeedUpBtn")
 		{
-			string timeStr = "RemainTimeFor" + m_iselectedPetId;
+			string timeStr = PF.RemainTimeFor + m_iselectedPetId;
 			if(PlayerPrefs.GetInt (PF.Coin) >= 100)
 			{
 				_SelectedPet.GetComponent<OrderScript> ().InstantiateTimer (timeStr, 0);
