@@ -227,25 +227,25 @@ public class ScrollPopUpManagerScript : MonoBehaviour
 			}
 			else if(btnName == "ApparelBtn")
 			{
-				totalItem = TotalItem.Hair;
+				totalItem = TotalItem.Apparel;
 				m_sCategoryName = Category.Apparel;
 				m_iCategoryId = 2;
 			}
 			else if(btnName == "EyeShadowBtn")
 			{
-				totalItem = TotalItem.Hair;
+				totalItem = TotalItem.EyeShadow;
 				m_sCategoryName = Category.EyeShadow;
 				m_iCategoryId = 3;
 			}
 			else if(btnName == "LipBtn")
 			{
-				totalItem = TotalItem.Hair;
+				totalItem = TotalItem.Lip;
 				m_sCategoryName = Category.Lip;
 				m_iCategoryId = 4;
 			}
 			else if(btnName == "AccessoryBtn")
 			{
-				totalItem = TotalItem.Hair;
+				totalItem = TotalItem.Accessory;
 				m_sCategoryName = Category.Accessory;
 				m_iCategoryId = 5;
 			}
