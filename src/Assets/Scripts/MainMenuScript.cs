@@ -34,7 +34,7 @@ public class MainMenuScript : MonoBehaviour
 	bool m_bPopUpActive;
 	Vector3 m_v3BtnOriginalScale;
 	String mLanguage = "English"; 
-	string _iHelpID = string.Empty;
+	string _sHelpID = string.Empty;
 	
 	public GameObject charctermanager;
 	public int charcterIndex = 0;
@@ -59,10 +59,10 @@ public class MainMenuScript : MonoBehaviour
 
 	void Start () 
 	{
-		String iLanguageString = PlayerPrefs.GetString (PF.Language);
-		if (iLanguageString  != string.Empty) 
+		String language = PlayerPrefs.GetString (PF.Language);
+		if (language  != string.Empty) 
 		{
-				mLanguage = iLanguageString ;
+				mLanguage = language ;
 		}
 		print ("mLanguage -> " + mLanguage);
 		GameString.Instance.SetLanguage(mLanguage);
@@ -378,7 +378,7 @@ public class MainMenuScript : MonoBehaviour
 		
 		string msgDummy = GameString.Instance.GetString("Tutorial.Msg1");
 		string msg = msgDummy.Replace("NEWLINE", "\n");
-		if(_iHelpID == string.Empty)
+		if(_sHelpID == string.Empty)
 		{
 			HelpManager.sharedManager.showInstructionWithArrow(msg, instructionDirection.Left, null, null, HelpCallBack);
 		}
@@ -394,14 +394,14 @@ public class MainMenuScript : MonoBehaviour
 	}
 	public void HelpCallBack()
 	{
-		if(_iHelpID == string.Empty)
+		if(_sHelpID == string.Empty)
 		{
-			_iHelpID = "PlayBtn";
+			_sHelpID = "PlayBtn";
 			StartCoroutine(CallTutorial());
 		}
 		else
 		{
-			StartCoroutine(OnButtonClick(_iHelpID));
+			StartCoroutine(OnButtonClick(_sHelpID));
 		}
 	}
 	

@@ -65,11 +65,11 @@ public class HelpManager : MonoBehaviour {
 		mHelpText.text = insSring;
 	}
 
-	public void showInstructionWithArrow(string insString, instructionDirection isLeftInt = instructionDirection.Left , GameObject button = null, GameObject btnTextObj = null ,HelpManagerCallBack callBack = null){
+	public void showInstructionWithArrow(string insString, instructionDirection direction = instructionDirection.Left , GameObject button = null, GameObject btnTextObj = null ,HelpManagerCallBack callBack = null){
 		closeInstruction();
 
 		bool isLeft = true;
-		if(isLeftInt == instructionDirection.Right){
+		if(direction == instructionDirection.Right){
 			isLeft = false;
 		}
 

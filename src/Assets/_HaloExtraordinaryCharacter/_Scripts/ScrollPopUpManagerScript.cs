@@ -131,12 +131,12 @@ public class ScrollPopUpManagerScript : MonoBehaviour
 		{
 			m_bPopUpActive = true;
 			_GamePlayManager.GetComponent<GamePlayManagerScript>().SetTouchStatus(true);
-			int unloackLevel = this.GetComponent<ItemManagerScript>().UnlockedItemAtLevel(m_sCategoryName);
+			int unlockedItems = this.GetComponent<ItemManagerScript>().UnlockedItemAtLevel(m_sCategoryName);
 			GameObject ObjRef = Instantiate(_RefillPopUpPrefab) as GameObject;
 			ObjRef.transform.parent = _HittedObj.transform;
 			ObjRef.transform.localPosition = new Vector3(1.25f, 0f, -0.2f);
 			ObjRef.GetComponent<ReffilPopUpScript>().SetCastValue(int.Parse(_HittedObj.tag),
-				unloackLevel, this.m_sCategoryName, this.OnPopUpCallBack);
+				unlockedItems, this.m_sCategoryName, this.OnPopUpCallBack);
 		}
 		else if(m_iSelectedTextureId != int.Parse(_HittedObj.tag))
 		{

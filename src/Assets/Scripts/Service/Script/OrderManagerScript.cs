@@ -5,7 +5,7 @@ public class OrderManagerScript : MonoBehaviour
 {
 	public GameObject[] OrderArray = new GameObject[6];
 	GameObject _HittedObj;
-	GameObject _SelectedPet;
+	GameObject _SelectedOrder;
 	GameObject _TutorialCharacter;
 	public GameObject _GamePlayScreen;
 	public GameObject _MainMenuScreen;
@@ -16,7 +16,7 @@ public class OrderManagerScript : MonoBehaviour
 	Vector3 mv3_OriginalScale;
 	bool m_bBtnAnimEnable;
 	float mf_Scalefactor;
-	int m_iselectedPetId;
+	int m_iSelectedOrderId;
 	bool m_bPopUpCalled;
 
 	void Start ()
@@ -76,8 +76,8 @@ public class OrderManagerScript : MonoBehaviour
 			}
 		}
 
-		_SelectedPet = OrderArray [0];
-		m_iselectedPetId = 1;
+		_SelectedOrder = OrderArray [0];
+		m_iSelectedOrderId = 1;
 		PlaceOrder ();
 		LoadSelectedObjectInfo ();
 
@@ -106,9 +106,9 @@ public class OrderManagerScript : MonoBehaviour
 		{
 			if(OrderArray[i])
 			{
-				if(_SelectedPet == OrderArray[i])
+				if(_SelectedOrder == OrderArray[i])
 				{
-					_SelectedPet.GetComponent<OrderScript>().LoadSelectedObjectInfo(true);
+					_SelectedOrder.GetComponent<OrderScript>().LoadSelectedObjectInfo(true);
 				}
 				else
 				{
@@ -234,20 +234,20 @@ public class OrderManagerScript : MonoBehaviour
 			gameObject.SetActive (false);
 			_MainMenuScreen.SetActive (false);
 			_GamePlayScreen.SetActive (true);
-			GameObject referenceCharacter = _SelectedPet.GetComponent<OrderScript> ().GetReferenceCharacter (int.Parse (_SelectedPet.tag) - 1);
-			_GamePlayScreen.GetComponent<GamePlayManagerScript> ().PlayGameWithCharacter (int.Parse (_SelectedPet.tag) - 1, referenceCharacter);
+			GameObject referenceCharacter = _SelectedOrder.GetComponent<OrderScript> ().GetReferenceCharacter (int.Parse (_SelectedOrder.tag) - 1);
+			_GamePlayScreen.GetComponent<GamePlayManagerScript> ().PlayGameWithCharacter (int.Parse (_SelectedOrder.tag) - 1, referenceCharacter);
 		}
 		else if (btnName == "DeleteBtn")
 		{
 			PlayerPrefs.SetInt ("DeletedOrderCount", PlayerPrefs.GetInt ("DeletedOrderCount") + 1);
-			_SelectedPet.GetComponent<OrderScript> ().DeleteOrderInfo ();
+			_SelectedOrder.GetComponent<OrderScript> ().DeleteOrderInfo ();
 		}
 		else if (btnName == "SpeedUpBtn")
 		{
-			string timeStr = PF.RemainTimeFor + m_iselectedPetId;
+			string timeStr = PF.RemainTimeFor + m_iSelectedOrderId;
 			if(PlayerPrefs.GetInt (PF.Coin) >= 100)
 			{
-				_SelectedPet.GetComponent<OrderScript> ().InstantiateTimer (timeStr, 0);
+				_SelectedOrder.GetComponent<OrderScript> ().InstantiateTimer (timeStr, 0);
 				PlayerPrefs.SetInt (PF.Coin, PlayerPrefs.GetInt (PF.Coin) - 100);
 				PlayerPrefs.SetInt (timeStr, 0);
 				if (_MainMenuScreen.activeSelf) 
@@ -273,9 +273,9 @@ public class OrderManagerScript : MonoBehaviour
 			gameObject.SetActive (false);
 			if (_GamePlayScreen.activeSelf) 
 			{
-				if (_SelectedPet.renderer.material.mainTexture.name != "clock") {
-					GameObject referenceCharacter = _SelectedPet.GetComponent<OrderScript> ().GetReferenceCharacter (int.Parse (_SelectedPet.tag) - 1);
-					_GamePlayScreen.GetComponent<GamePlayManagerScript> ().PlayGameWithCharacter (int.Parse (_SelectedPet.tag) - 1, referenceCharacter);
+				if (_SelectedOrder.renderer.material.mainTexture.name != "clock") {
+					GameObject referenceCharacter = _SelectedOrder.GetComponent<OrderScript> ().GetReferenceCharacter (int.Parse (_SelectedOrder.tag) - 1);
+					_GamePlayScreen.GetComponent<GamePlayManagerScript> ().PlayGameWithCharacter (int.Parse (_SelectedOrder.tag) - 1, referenceCharacter);
 				}
 			}
 			else if (_MainMenuScreen.activeSelf)
@@ -289,11 +289,11 @@ public class OrderManagerScript : MonoBehaviour
 			{
 				if(btnName == "OrderObj"+(i+1))
 				{
-					_SelectedPet = OrderArray[i];
-					m_iselectedPetId = i+1;
+					_SelectedOrder = OrderArray[i];
+					m_iSelectedOrderId = i+1;
 					LoadSelectedObjectInfo();
-				if(!_SelectedPet.GetComponent<OrderScript>().getAnimStatus())
-						_SelectedPet.GetComponent<OrderScript>().StartCoroutine("AnimateOrderObject", _SelectedPet.transform.parent.gameObject);
+				if(!_SelectedOrder.GetComponent<OrderScript>().getAnimStatus())
+						_SelectedOrder.GetComponent<OrderScript>().StartCoroutine("AnimateOrderObject", _SelectedOrder.transform.parent.gameObject);
 				}
 			}
 		}
@@ -301,6 +301,6 @@ public class OrderManagerScript : MonoBehaviour
 
 	public int GetSelectedOrderId()
 	{
-		return m_iselectedPetId;
+		return m_iSelectedOrderId;
 	}
 }

@@ -297,13 +297,13 @@ public class VideoAddsManagerCs : GUIItemsManager
 
 	private IEnumerator ScreenOpenAnimation(float l_delay)
 	{
-		float m_fScreenHeight = Camera.main.orthographicSize * 2f;
-		float m_fScreenWidth = m_fScreenHeight * (float)Screen.width / (float)Screen.height;
+		float screenHeight = Camera.main.orthographicSize * 2f;
+		float screenWidth = screenHeight * (float)Screen.width / (float)Screen.height;
 		float l_LeftScreenSlide = 0f;
 		float l_RightScreenSlide = 0f;
 		float l_FadeInTime = Time.time + 1.1f;
 		yield return new WaitForSeconds(l_delay);
-		while (g_PopUpBg.transform.localScale.x < m_fScreenWidth / 2f)
+		while (g_PopUpBg.transform.localScale.x < screenWidth / 2f)
 		{
 			g_PopUpBg.transform.localScale += new Vector3(2f, 2f, 0f) * Time.deltaTime;
 			g_PopUpBg.transform.localPosition += new Vector3(0f, -0.0062f, 0f);
@@ -393,7 +393,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 	public Texture2D ShowRewardToCollect()
 	{
 		Texture2D result = null;
-		int unlockedCategories = GetUnlockItems();
+		int unlockedCategories = GetUnlockedCategories();
 		int category = UnityEngine.Random.Range(0, unlockedCategories);
 		m_iCurrentCategory = category;
 		int item = 0;
@@ -439,7 +439,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 		return result;
 	}
 
-	private int GetUnlockItems()
+	private int GetUnlockedCategories()
 	{
 		int result = 0;
 		int level = PlayerPrefs.GetInt(PF.Level);
@@ -487,13 +487,13 @@ public class VideoAddsManagerCs : GUIItemsManager
 	public void LevelPageBtnAnimation(GameObject obj)
 	{
 		Vector3 localScale = obj.transform.localScale;
-		float g_actionInterval = 0.08f;
+		float actionInterval = 0.08f;
 		CScaleTo shrink = base.gameObject.AddComponent<CScaleTo>();
-		shrink.actionWith(obj, new Vector3(localScale.x * 0.8f, localScale.y * 0.8f, localScale.z * 1f), g_actionInterval);
+		shrink.actionWith(obj, new Vector3(localScale.x * 0.8f, localScale.y * 0.8f, localScale.z * 1f), actionInterval);
 		CScaleTo grow = base.gameObject.AddComponent<CScaleTo>();
-		grow.actionWith(obj, new Vector3(localScale.x * 1.2f, localScale.y * 1.2f, localScale.z * 1f), g_actionInterval);
+		grow.actionWith(obj, new Vector3(localScale.x * 1.2f, localScale.y * 1.2f, localScale.z * 1f), actionInterval);
 		CScaleTo restore = base.gameObject.AddComponent<CScaleTo>();
-		restore.actionWith(obj, new Vector3(localScale.x * 1f, localScale.y * 1f, localScale.z * 1f), g_actionInterval);
+		restore.actionWith(obj, new Vector3(localScale.x * 1f, localScale.y * 1f, localScale.z * 1f), actionInterval);
 		CCallFuncWithObj callFunc = base.gameObject.AddComponent<CCallFuncWithObj>();
 		callFunc.actionWithCallBack(CallBack, obj);
 		CSequence sequence = base.gameObject.AddComponent<CSequence>();
