@@ -306,7 +306,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 				RateToDecoration(i);
 			}
 			
-			GetComponent<BezierMoveAnimation>().SetStarCoinAniamtion((m_iStar+4)/5, m_iCoin, OnStarCoinAnimCompletion);
+			GetComponent<BezierMoveAnimation>().SetStarCoinAnimation((m_iStar+4)/5, m_iCoin, OnStarCoinAnimCompletion);
 		}
 		else if(btnName=="HomeBtn")
 		{
@@ -835,7 +835,7 @@ public class ItemManagerScript : MonoBehaviour {
 
 //*** To check whether using a particular item is available or not
 	
-	public bool CheckUseAvailbilityOfTexture(int textureId)
+	public bool CheckUseAvailabilityOfTexture(int textureId)
 	{
 		string strUses = m_arrayDecoratingItem [textureId - 1].GetComponent<DecoratingItemScript> ().Text.GetComponent<TextMesh> ().text;
 		if (int.Parse (strUses) > 0)

@@ -418,7 +418,7 @@ public class MainMenuScript : MonoBehaviour
 	{
 		m_bPopUpActive = false;
 	}
-	public void checkVideoTrailorAvailabilty ()
+	public void checkVideoTrailorAvailability ()
 	{
 
 		if (PlayerPrefs.GetInt ("StopVideoAds") == 0)

@@ -54,7 +54,7 @@ public class LanguageSelectPopupScript : MonoBehaviour {
 	{
 		OnCallBack = Callback;
 		
-		CreateLaungaugeObj();
+		CreateLanguageObj();
 		
 		StartCoroutine(ScaleAnimation());
 	}
@@ -93,7 +93,7 @@ public class LanguageSelectPopupScript : MonoBehaviour {
 		}
 	}
 
-	void CreateLaungaugeObj()
+	void CreateLanguageObj()
 	{
 		int languageIndex = 0;
 		for(int j = 0; j < 9; j++)

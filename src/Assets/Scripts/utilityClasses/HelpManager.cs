@@ -26,10 +26,10 @@ public class HelpManager : MonoBehaviour {
 		}
 	}
 
-	void showInstructionWithText(string insSring, bool isLeft = true){
+	void showInstructionWithText(string insString, bool isLeft = true){
 		closeInstruction();
 		int count = 0;
-		foreach(char c in insSring){
+		foreach(char c in insString){
 			if(c == '\n'){
 				count++;
 			}
@@ -62,7 +62,7 @@ public class HelpManager : MonoBehaviour {
 				mHelpText.transform.parent.localPosition = new Vector3(-1.8f, -0.15f, 0f);
 			}
 		}
-		mHelpText.text = insSring;
+		mHelpText.text = insString;
 	}
 
 	public void showInstructionWithArrow(string insString, instructionDirection direction = instructionDirection.Left , GameObject button = null, GameObject btnTextObj = null ,HelpManagerCallBack callBack = null){

@@ -12,7 +12,7 @@ public class BezierMoveAnimation : MonoBehaviour
 	public delegate void AnimationCallBack();
 
 	//*** Stars and coin fly along a bezier curve to their counters, then the coins are credited
-	public void SetStarCoinAniamtion(int starCount, int coinCount, AnimationCallBack callBack)
+	public void SetStarCoinAnimation(int starCount, int coinCount, AnimationCallBack callBack)
 	{
 		StartCoroutine(MoveOnBezierCurve(starCount, coinCount, callBack));
 	}

@@ -127,7 +127,7 @@ public class ScrollPopUpManagerScript : MonoBehaviour
 	//---------------
 	private void ChangeTexture(int textureId)
 	{
-		if(!this.GetComponent<ItemManagerScript>().CheckUseAvailbilityOfTexture(int.Parse(_HittedObj.tag)))
+		if(!this.GetComponent<ItemManagerScript>().CheckUseAvailabilityOfTexture(int.Parse(_HittedObj.tag)))
 		{
 			m_bPopUpActive = true;
 			_GamePlayManager.GetComponent<GamePlayManagerScript>().SetTouchStatus(true);

@@ -4,13 +4,13 @@ public class OrderInfoScript : MonoBehaviour
 {
 	public GameObject _Coin;
 	public GameObject _PlayBtn;
-	GameObject _OrderManger;
+	GameObject _OrderManager;
 	public static OrderInfoScript OrderInfoScriptIns;
 
 	void Start ()
 	{
 		OrderInfoScriptIns = this;
-		_OrderManger = GameObject.Find("OrderScreen");
+		_OrderManager = GameObject.Find("OrderScreen");
 	}
 
 	void OnEnable()
@@ -29,7 +29,7 @@ public class OrderInfoScript : MonoBehaviour
 
 	public void HelpCallBack()
 	{
-		_OrderManger.GetComponent<OrderManagerScript> ().TutorialCallBack ();
+		_OrderManager.GetComponent<OrderManagerScript> ().TutorialCallBack ();
 	}
 
 	void Update ()

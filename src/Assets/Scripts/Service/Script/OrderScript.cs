@@ -311,7 +311,7 @@ public class OrderScript : MonoBehaviour
 		SetTimerForDeletedOrder ();
 	}
 
-	public GameObject GetCharacterRefernce()
+	public GameObject GetCharacterReference()
 	{
 		return m_Character;
 	}

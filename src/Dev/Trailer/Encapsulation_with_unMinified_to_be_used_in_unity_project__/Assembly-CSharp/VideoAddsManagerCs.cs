@@ -188,10 +188,10 @@ public class VideoAddsManagerCs : GUIItemsManager
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 			m_bStopUpdate = false;
-			RewardsActualPositons();
+			RewardsActualPositions();
 			GameObject mainMenu = GameObject.Find("MainMenuScreen");
 			mainMenu.GetComponent<MainMenuScript>().makeTouchEnable();
-			mainMenu.GetComponent<MainMenuScript>().checkVideoTrailorAvailabilty();
+			mainMenu.GetComponent<MainMenuScript>().checkVideoTrailorAvailability();
 			_WatchMan.GetComponent<VideoCallTimeManagerScr>().SetDataBeforeQuit();
 			ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Banner_Bottom_Ads, string.Empty, null);
 		}
@@ -203,7 +203,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 			_ClaimRewardScreen.SetActive(false);
 			_BeforeVideoScreen.SetActive(true);
 			ChangeText();
-			RewardsActualPositons();
+			RewardsActualPositions();
 			GetRewardAfterVideo();
 			RandomRewards();
 			if (PlayerPrefs.GetInt("TrailerCount") % 4 == 0)
@@ -373,7 +373,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 		_ClaimReward.SetActive(true);
 	}
 
-	private void RewardsActualPositons()
+	private void RewardsActualPositions()
 	{
 		_Reward1.transform.localPosition = new Vector3(-0.26f, -0.02f, 28f);
 		_Reward2.transform.localPosition = new Vector3(0.26f, -0.02f, 28f);
