@@ -79,7 +79,7 @@ public class GamePlayedRecordScript : MonoBehaviour {
 		Vector3 positionimg = _BarMask.transform.localPosition;		
 		Vector3 scaleimg = _BarMask.transform.localScale;
 		
-		_BarMask.transform.localPosition = new Vector3( positionimg.x + ((float)PlayerPrefs.GetInt(PF.Star)/(float)m_iReqStarToLevelUp)*scaleimg.x,positionimg.y,positionimg.z);
+		_BarMask.transform.localPosition = new Vector3( positionimg.x + ((float)PlayerPrefs.GetInt(PF.Star)/m_iReqStarToLevelUp)*scaleimg.x,positionimg.y,positionimg.z);
 		
 		
 		_LevelText.text = PlayerPrefs.GetInt(PF.Level).ToString();

@@ -58,7 +58,7 @@ public class LeveLUpPopUpScript : MonoBehaviour
 		//Mouse button click detected
 		if (Input.GetMouseButtonDown(0))
 		{
-			if (Physics.Raycast(mouseRay, out hit, float.PositiveInfinity, 256))
+			if (Physics.Raycast(mouseRay, out hit, float.PositiveInfinity, 1 << 8))
 			{
 				print("hitted object in coin popup---->" + hit.collider.gameObject.name);
 				if (hit.collider.gameObject.tag == "PopUpItem")
@@ -76,7 +76,7 @@ public class LeveLUpPopUpScript : MonoBehaviour
 		else if (Input.GetMouseButton(0))
 		{
 			//Check for hit on button
-			if (Physics.Raycast(mouseRay, out hit, float.PositiveInfinity, 256))
+			if (Physics.Raycast(mouseRay, out hit, float.PositiveInfinity, 1 << 8))
 			{
 				GameObject b = hit.collider.gameObject;
 

@@ -36,7 +36,7 @@ public class LipScript : MonoBehaviour
 
 			tex = Resources.Load("Lip/" + textureId) as Texture2D;
 
-			transform.localScale = new Vector3((float)tex.width / scaleFacter, (float)tex.height / scaleFacter, 1);
+			transform.localScale = new Vector3(tex.width / scaleFacter, tex.height / scaleFacter, 1);
 
 			renderer.material.mainTexture = Resources.Load("Lip/" + textureId) as Texture2D;
 			renderer.enabled = true;

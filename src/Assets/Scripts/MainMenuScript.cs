@@ -75,7 +75,7 @@ public class MainMenuScript : MonoBehaviour
 	
 	void GetScalefacter ()
 	{
-		float ratio = (float)Screen.width / (float)Screen.height;
+		float ratio = (float)Screen.width / Screen.height;
 		
 		PlayerPrefs.SetFloat (PF.Scalefacter, 1);
 		if (ratio > 1.7f && ratio < 1.8f)

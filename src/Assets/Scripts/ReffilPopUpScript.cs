@@ -82,7 +82,7 @@ public class ReffilPopUpScript : MonoBehaviour
 		if (Input.GetMouseButtonDown(0))
 		{
 			//Check for hit on button
-			if (Physics.Raycast(mouseRay, out hit, float.PositiveInfinity, 256))
+			if (Physics.Raycast(mouseRay, out hit, float.PositiveInfinity, 1 << 8))
 			{
 				if (hit.collider.gameObject)
 				{
@@ -101,7 +101,7 @@ public class ReffilPopUpScript : MonoBehaviour
 		if (Input.GetMouseButton(0))
 		{
 			//Check for hit on button
-			if (Physics.Raycast(mouseRay, out hit, float.PositiveInfinity, 256))
+			if (Physics.Raycast(mouseRay, out hit, float.PositiveInfinity, 1 << 8))
 			{
 				GameObject b = hit.collider.gameObject;
 				if (_HittedObj != null && b != null && _HittedObj.name != b.name)

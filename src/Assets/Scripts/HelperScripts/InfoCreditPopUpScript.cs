@@ -80,7 +80,7 @@ public class InfoCreditPopUpScript : MonoBehaviour {
 	
 	void HandleTouch()
 	{
-		Ray ray = UnityEngine.Camera.main.ScreenPointToRay(Input.mousePosition);
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		
 		RaycastHit hit;
 		if(Input.GetMouseButtonDown(0))	

@@ -331,7 +331,7 @@ public class ScrollPopUpManagerScript : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		if(PlayerPrefs.GetInt("TutorialActive") == 1 && PlayerPrefs.GetInt("TutorialLoop") == 0)
 		{
-			MonoBehaviour.print("tutorial stap from beg is----->"+_tutorialsteps);
+			print("tutorial stap from beg is----->"+_tutorialsteps);
 			m_bPopUpActive = true;
 			if(_tutorialsteps == 0)
 			{
@@ -360,7 +360,7 @@ public class ScrollPopUpManagerScript : MonoBehaviour
 				string msg = GameString.Instance.GetString("Tutorial.Msg5");
 				msg = msg.Replace("NEWLINE","\n");
 				GameObject btnobj = this.GetComponent<ItemManagerScript>().getscrollingobject(0);
-				MonoBehaviour.print("btnobject name is----->"+btnobj.name);
+				print("btnobject name is----->"+btnobj.name);
 				GameObject btnTexture = btnobj.transform.FindChild("ItemBtn").gameObject;
 				this._HittedObj = btnTexture;
 				HelpManager.sharedManager.showInstructionWithArrow(msg, instructionDirection.Right, btnTexture, null, this.PopUpCallBack);
@@ -394,7 +394,7 @@ public class ScrollPopUpManagerScript : MonoBehaviour
 				string msg = GameString.Instance.GetString("Tutorial.Msg6");
 				msg = msg.Replace("NEWLINE","\n");
 				GameObject btnobj = m_categoryArray[_tutorialsteps];
-				MonoBehaviour.print("btnobject name is----->"+btnobj.name);
+				print("btnobject name is----->"+btnobj.name);
 				GameObject btnTexture = btnobj.transform.FindChild("BtnTexture").gameObject;
 				HelpManager.sharedManager.showInstructionWithArrow(msg, instructionDirection.Right, btnobj, btnTexture, this.PopUpCallBack);
 				this.OnButtonClick("ApparelBtn");
@@ -406,7 +406,7 @@ public class ScrollPopUpManagerScript : MonoBehaviour
 				string msg = GameString.Instance.GetString("Tutorial.Msg5");
 				msg = msg.Replace("NEWLINE","\n");
 				GameObject btnobj = this.GetComponent<ItemManagerScript>().getscrollingobject(1);
-				MonoBehaviour.print("btnobject name is----->"+btnobj.name);
+				print("btnobject name is----->"+btnobj.name);
 				GameObject btnTexture = btnobj.transform.FindChild("ItemBtn").gameObject;
 				this._HittedObj = btnTexture;
 				HelpManager.sharedManager.showInstructionWithArrow(msg, instructionDirection.Right, btnTexture, null, this.PopUpCallBack);
@@ -425,7 +425,7 @@ public class ScrollPopUpManagerScript : MonoBehaviour
 	
 	private void PopUpCallBack()
 	{
-		MonoBehaviour.print("tutorial stap is----->"+_tutorialsteps);
+		print("tutorial stap is----->"+_tutorialsteps);
 		if(_tutorialsteps == 1)
 		{
 			this.ChangeTexture(_tutorialsteps);

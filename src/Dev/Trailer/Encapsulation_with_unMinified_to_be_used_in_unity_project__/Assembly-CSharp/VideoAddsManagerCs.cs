@@ -186,7 +186,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 		}
 		else if (item.name == "CloseBtn")
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 			m_bStopUpdate = false;
 			RewardsActualPositions();
 			GameObject mainMenu = GameObject.Find("MainMenuScreen");
@@ -298,7 +298,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 	private IEnumerator ScreenOpenAnimation(float l_delay)
 	{
 		float screenHeight = Camera.main.orthographicSize * 2f;
-		float screenWidth = screenHeight * (float)Screen.width / (float)Screen.height;
+		float screenWidth = screenHeight * Screen.width / Screen.height;
 		float l_LeftScreenSlide = 0f;
 		float l_RightScreenSlide = 0f;
 		float l_FadeInTime = Time.time + 1.1f;
@@ -473,30 +473,30 @@ public class VideoAddsManagerCs : GUIItemsManager
 	private IEnumerator ScaleAnimation()
 	{
 		float speed = 2.5f * Time.deltaTime;
-		Vector3 originalScale = new Vector3(1f, m_scaleFact, base.transform.localScale.z);
-		base.transform.localScale = new Vector3(0.1f, 0.1f, 1f);
-		while (base.transform.localScale.x - originalScale.x < speed)
+		Vector3 originalScale = new Vector3(1f, m_scaleFact, transform.localScale.z);
+		transform.localScale = new Vector3(0.1f, 0.1f, 1f);
+		while (transform.localScale.x - originalScale.x < speed)
 		{
-			Vector3 scale = base.gameObject.transform.localScale;
-			base.gameObject.transform.localScale = new Vector3(scale.x + speed, scale.y + speed * 1.1f, 1f);
+			Vector3 scale = gameObject.transform.localScale;
+			gameObject.transform.localScale = new Vector3(scale.x + speed, scale.y + speed * 1.1f, 1f);
 			yield return null;
 		}
-		base.transform.localScale = originalScale;
+		transform.localScale = originalScale;
 	}
 
 	public void LevelPageBtnAnimation(GameObject obj)
 	{
 		Vector3 localScale = obj.transform.localScale;
 		float actionInterval = 0.08f;
-		CScaleTo shrink = base.gameObject.AddComponent<CScaleTo>();
+		CScaleTo shrink = gameObject.AddComponent<CScaleTo>();
 		shrink.actionWith(obj, new Vector3(localScale.x * 0.8f, localScale.y * 0.8f, localScale.z * 1f), actionInterval);
-		CScaleTo grow = base.gameObject.AddComponent<CScaleTo>();
+		CScaleTo grow = gameObject.AddComponent<CScaleTo>();
 		grow.actionWith(obj, new Vector3(localScale.x * 1.2f, localScale.y * 1.2f, localScale.z * 1f), actionInterval);
-		CScaleTo restore = base.gameObject.AddComponent<CScaleTo>();
+		CScaleTo restore = gameObject.AddComponent<CScaleTo>();
 		restore.actionWith(obj, new Vector3(localScale.x * 1f, localScale.y * 1f, localScale.z * 1f), actionInterval);
-		CCallFuncWithObj callFunc = base.gameObject.AddComponent<CCallFuncWithObj>();
+		CCallFuncWithObj callFunc = gameObject.AddComponent<CCallFuncWithObj>();
 		callFunc.actionWithCallBack(CallBack, obj);
-		CSequence sequence = base.gameObject.AddComponent<CSequence>();
+		CSequence sequence = gameObject.AddComponent<CSequence>();
 		sequence.actionWithActions(new CAction[] { shrink, grow, restore, callFunc });
 		sequence.runAction();
 	}
@@ -507,7 +507,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 
 	private void SetBtnScale()
 	{
-		float aspect = (float)Screen.width / (float)Screen.height;
+		float aspect = (float)Screen.width / Screen.height;
 		if (aspect > 1.7f && aspect < 1.8f)
 		{
 			m_scaleFact = 1.1f;

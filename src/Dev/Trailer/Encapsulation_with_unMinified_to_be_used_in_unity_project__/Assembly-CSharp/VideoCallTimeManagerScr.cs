@@ -37,7 +37,7 @@ public class VideoCallTimeManagerScr : MonoBehaviour
 				m_second--;
 				if (m_second >= 0)
 				{
-					if ((bool)_TimeSecond && (bool)_TimeMinute && (bool)_TimeHour)
+					if (_TimeSecond && _TimeMinute && _TimeHour)
 					{
 						_TimeSecond.GetComponent<GUIText>().text = string.Empty + m_second;
 						_TimeMinute.GetComponent<GUIText>().text = string.Empty + m_minute + " :";
@@ -50,7 +50,7 @@ public class VideoCallTimeManagerScr : MonoBehaviour
 					m_minute--;
 					if (m_minute >= 0)
 					{
-						if ((bool)_TimeSecond && (bool)_TimeMinute && (bool)_TimeHour)
+						if (_TimeSecond && _TimeMinute && _TimeHour)
 						{
 							_TimeMinute.GetComponent<GUIText>().text = string.Empty + m_minute + " :";
 							_TimeSecond.GetComponent<GUIText>().text = " " + 59;
@@ -61,7 +61,7 @@ public class VideoCallTimeManagerScr : MonoBehaviour
 					{
 						m_hour--;
 						m_minute = 59;
-						if ((bool)_TimeSecond && (bool)_TimeMinute && (bool)_TimeHour)
+						if (_TimeSecond && _TimeMinute && _TimeHour)
 						{
 							_TimeMinute.GetComponent<GUIText>().text = string.Empty + m_minute + " :";
 							_TimeSecond.GetComponent<GUIText>().text = string.Empty + m_second;
@@ -76,7 +76,7 @@ public class VideoCallTimeManagerScr : MonoBehaviour
 				PlayerPrefs.SetInt("StopVideoAds", 0);
 				checkForTheSameDay();
 				_videoTrailor = GameObject.Find("VideoAdsPopUp(Clone)");
-				if ((bool)_videoTrailor)
+				if (_videoTrailor)
 				{
 					_videoTrailor.GetComponent<VideoAddsManagerCs>().RestartTheTrailerFromBeg();
 				}
@@ -144,7 +144,7 @@ public class VideoCallTimeManagerScr : MonoBehaviour
 			checkForTheSameDay();
 			PlayerPrefs.SetInt("StopVideoAds", 0);
 			_videoTrailor = GameObject.Find("VideoAdsPopUp(Clone)");
-			if ((bool)_videoTrailor)
+			if (_videoTrailor)
 			{
 				_videoTrailor.GetComponent<VideoAddsManagerCs>().RestartTheTrailerFromBeg();
 			}
