@@ -855,7 +855,6 @@ public class ItemManagerScript : MonoBehaviour {
 	
 	public void ReSetRemainUseAvailability(string categoryName, int textureId)
 	{
-		string[] usesArray = PlayerPrefs.GetString (m_sPFRefill).Split(',');
 		m_arrayRemainUse [textureId - 1] = (int.Parse (m_arrayRemainUse [textureId - 1]) - 1).ToString ();
 		m_arrayDecoratingItem [textureId - 1].GetComponent<DecoratingItemScript> ().Text.GetComponent<TextMesh> ().text = m_arrayRemainUse [textureId - 1];
 		

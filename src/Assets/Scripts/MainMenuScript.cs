@@ -376,8 +376,7 @@ public class MainMenuScript : MonoBehaviour
 		print("form language");
 		yield return new WaitForSeconds(0.1f);
 		
-		string msgDummy = GameString.Instance.GetString("Tutorial.Msg1");
-		string msg = msgDummy.Replace("NEWLINE", "\n");
+		string msg = GameString.Instance.GetString("Tutorial.Msg1").Replace("NEWLINE", "\n");
 		if(_sHelpID == string.Empty)
 		{
 			HelpManager.sharedManager.showInstructionWithArrow(msg, instructionDirection.Left, null, null, HelpCallBack);

@@ -282,9 +282,7 @@ public class OrderScript : MonoBehaviour
 	
 	public GameObject GetReferenceCharacter(int characterIndex)
 	{
-		GameObject returnObj;
-		returnObj = (GameObject)Instantiate (m_Character);
-		return returnObj;
+		return (GameObject)Instantiate (m_Character);
 	}
 
 	public void LoadSelectedObjectInfo(bool status)
